@@ -91,7 +91,8 @@ namespace UnityEngine
 
 		public Component GetComponent(System.Type type) => components.Find(type.IsInstanceOfType);
 
-		public static GameObject Find(string name) => Host.scene.Find(g => g.name == name);
+		// The last made of that name: a level's Shop button before the kept Sound's Shop source.
+		public static GameObject Find(string name) => Host.scene.FindLast(g => g.name == name);
 	}
 
 	// A child's position is its parent's plus its own localPosition.

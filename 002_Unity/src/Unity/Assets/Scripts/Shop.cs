@@ -268,7 +268,7 @@ public class Shop : MonoBehaviour
 
 		if(com_x == false)
 		{
-			if(Comixs.transform.position.x < -12.5f) speed += Time.deltaTime;
+			if(Comixs.transform.position.x > -12.5f) speed += Time.deltaTime;
 			float x = Mathf.Lerp(Comixs.transform.position.x, -12.5f, speed * 0.1f);
 			Vector3 temp = Comixs.transform.position;
 			temp.x = x;
