@@ -25,7 +25,7 @@ using UnityEngine;
 		if (Input.GetMouseButtonUp(0)) {
 			if (Physics2D.Raycast(Camera.main.ScreenToWorldPoint(Input.mousePosition),-Vector2.zero)) {
 				hit_first = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(Input.mousePosition),-Vector2.zero);
-				if (hit_first.collider.gameObject.name != "reclam") {
+				if (hit_first.collider.gameObject.name == "reclam") {
 					if (rnd == 1) Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.gameone");
 					if (rnd == 2) Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.gametwo");
 					if (rnd == 3) Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.gamethree");

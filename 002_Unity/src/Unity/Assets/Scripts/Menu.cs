@@ -90,7 +90,7 @@ public class Menu : MonoBehaviour
 						{
 							Global.sound_play = !Global.sound_play;
 							if(Global.sound_play == true) PlayerPrefs.SetInt("Sound_Play", 1);
-							else PlayerPrefs.SetInt("Sound_Play", 0);
+							else PlayerPrefs.SetInt("Sound_Play", 2);
 						}	
 						
 						if (hit_first.collider.gameObject.name == "Exit") Application.Quit();

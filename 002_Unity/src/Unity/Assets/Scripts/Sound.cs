@@ -50,7 +50,8 @@ public class Sound : MonoBehaviour
 
 			if(patrons_save != Global.patrons) Shop_.Play();
 			patrons_save = Global.patrons;
+			if(!Musik_.isPlaying) Musik_.Play();
 		}
-		else Musik_.Play();
+		else Musik_.Stop();
 	}
 }
