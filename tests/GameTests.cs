@@ -323,19 +323,16 @@ public class GameTests
 	[Fact]
 	public void Pause_RestartAndSpisokResetPointsAndUpgrades()
 	{
-		StartBoard("lvl_2");
-		(Global.point, Global.butil, Global.patrons) = (9000, 3, 2);
-		Click("Pause", 120);
-		Click("Restart");
-		Assert.Equal("lvl_2", Application.loadedLevelName);
-		Assert.Equal((0, 1, 1), (Global.point, Global.butil, Global.patrons));
-
-		Click("Play");
-		(Global.point, Global.butil, Global.patrons) = (9000, 3, 2);
-		Click("Pause", 120);
-		Click("spisok");
-		Assert.Equal("menu", Application.loadedLevelName);
-		Assert.Equal((0, 1, 1), (Global.point, Global.butil, Global.patrons));
+		Host.Open("lvl_2");
+		foreach (var (button, level) in new[] { ("Restart", "lvl_2"), ("spisok", "menu") })
+		{
+			Click("Play");
+			(Global.point, Global.butil, Global.patrons) = (9000, 3, 2);
+			Click("Pause", 120);
+			Click(button);
+			Assert.Equal(level, Application.loadedLevelName);
+			Assert.Equal((0, 1, 1), (Global.point, Global.butil, Global.patrons));
+		}
 	}
 
 	[Fact]
