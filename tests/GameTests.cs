@@ -135,6 +135,7 @@ public class GameTests
 		Click("Play", 60);
 		Escape(120);
 		Assert.Equal(12.5f, At("vibor_lvl").x, 0.01f);
+		Assert.True(GameObject.Find("rate").collider2D.enabled && GameObject.Find("sound_1").collider2D.enabled);
 		Assert.False(Host.Quit);
 		Escape(1);
 		Assert.True(Host.Quit);
@@ -303,6 +304,11 @@ public class GameTests
 	[Fact]
 	public void Pause_StopsTheBoardUntilBackAndEscapeWhilePausedGoesToTheMenu()
 	{
+		// Before the comic's Play, pausing and going back leaves the board off.
+		Host.Open("lvl_1");
+		Escape(120);
+		Click("back", 120);
+		Assert.False(Get<game_play_>("Main Camera").enabled);
 		StartBoard();
 		Click("Pause", 120);
 		Assert.Equal(3.5f, At("pouse").x, 0.01f);
@@ -316,6 +322,10 @@ public class GameTests
 
 		Escape(120);
 		Assert.Equal(3.5f, At("pouse").x, 0.01f);
+		Assert.False(Get<game_play_>("Main Camera").enabled);
+		Click("back", 120);
+		Assert.True(Get<game_play_>("Main Camera").enabled);
+		Escape(120);
 		Escape(1);
 		Assert.Equal("menu", Application.loadedLevelName);
 	}

@@ -184,6 +184,9 @@ public class Menu : MonoBehaviour
 			{
 				Play_button.collider2D.enabled = true;
 				Exit_button.collider2D.enabled = true;
+				sound_1.collider2D.enabled = true;
+				sound_2.collider2D.enabled = true;
+				gam_button.collider2D.enabled = true;
 				speed = 0;
 				menu_ = 1;
 			}

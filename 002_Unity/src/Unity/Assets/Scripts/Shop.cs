@@ -69,7 +69,12 @@ public class Shop : MonoBehaviour
 		if(Global.patrons >= 4) num_6_ok.renderer.enabled = true;
 
         //Control
-        if (Input.GetKeyUp (KeyCode.Escape)) pause = true;
+        if (Input.GetKeyUp (KeyCode.Escape))
+		{
+			pause = true;
+			if(menu == false) ((game_play_)GameObject.Find("Main Camera").
+				 	GetComponent(typeof(game_play_))).enabled = false;
+		}
 
         if (Input.GetMouseButtonUp (0)) 
 		{
@@ -178,7 +183,7 @@ public class Shop : MonoBehaviour
 				{
 					if (pause == true) pause = !pause;
 					speed = 0;
-					if(menu == false) ((game_play_)GameObject.Find("Main Camera").
+					if(menu == false && game_off == true) ((game_play_)GameObject.Find("Main Camera").
 							 	GetComponent(typeof(game_play_))).enabled = !((game_play_)GameObject.Find("Main Camera").
 							 	GetComponent(typeof(game_play_))).enabled;
 				}

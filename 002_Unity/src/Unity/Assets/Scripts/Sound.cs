@@ -28,7 +28,7 @@ public class Sound : MonoBehaviour
 			Musik_.Play();
 	}
 	
-	void FixedUpdate ()
+	void Update ()
 	{ 
 		if (Global.sound_play == true)
 		{
