@@ -28,9 +28,9 @@ public class Com_x : MonoBehaviour
 			if(com_2.transform.position.x > 3.5f)
 			{
 				speed_2 += Time.deltaTime;
-				float y = Mathf.Lerp(com_2.transform.position.x, 3.5f, speed_1 * 0.1f);
+				float x = Mathf.Lerp(com_2.transform.position.x, 3.5f, speed_1 * 0.1f);
 				Vector3 temp = com_2.transform.position;
-				temp.x = y;
+				temp.x = x;
 				com_2.transform.position = temp;
 			}
 			else ok_ = true;
