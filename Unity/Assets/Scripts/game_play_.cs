@@ -53,9 +53,9 @@ using UnityEngine;
 					stop_ = true;
 				}else{
 					if (!GameObject.Find(ii.ToString()+"_"+(jj-1).ToString()) && jj > 1) {
-						var fall = ((name_box)GameObject.Find(ii.ToString()+"_"+jj.ToString()).GetComponent(typeof(name_box))).transform.position;
+						var fall = GameObject.Find(ii.ToString()+"_"+jj.ToString()).transform.position;
 						fall.y = fall.y-1;
-						((name_box)GameObject.Find(ii.ToString()+"_"+jj.ToString()).GetComponent(typeof(name_box))).transform.position = fall;
+						GameObject.Find(ii.ToString()+"_"+jj.ToString()).transform.position = fall;
 					}
 				}
 				jj++;
