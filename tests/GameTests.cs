@@ -1,4 +1,4 @@
-// One short test a job of shared/PLAN.md, then the rules the jobs rest on: each scene is built by the example's
+// One short test for each thing the game does, then the rules those rest on: each scene is built by the example's
 // own builder, input is fed on the stand-in and frames are stepped, as the program itself joins the scripts.
 using System;
 using System.IO;
